@@ -20,6 +20,7 @@ public class K2Share : MonoBehaviour
 
 	void Start ()
 	{
+		dateTime = DateTime.Today;
 		textDate.text = GetToday();
 		textTime.text = GetHour();
 	}

@@ -45,6 +45,6 @@ public class MainTest : MonoBehaviour
     };
 
 	void Start () {
-	
+		inputFieldComboBox.Set(listState, Debug.Log);
 	}
 }

@@ -110,7 +110,7 @@ public class Utils{
                 return default(T);
             }
             StreamReader streamReader = new StreamReader(readPath);
-            TextReader textReader = new StringReader(streamReader.ReadToEnd());
+            TextReader textReader = new StringReader(Crypto.decryptData(streamReader.ReadToEnd()));
             streamReader.Close();
             XmlSerializer serializer = new XmlSerializer(typeof(T));
             return (T)serializer.Deserialize(textReader);

@@ -269,6 +269,8 @@ namespace VeldaTix {
 
             if (onClickListener != null) {
                 UnityEngine.UI.Button btn = goBtnOk.GetComponent<UnityEngine.UI.Button>();
+                btn.onClick.AddListener(SetHideInfo);
+                btn.onClick.AddListener(onClickListener);
             } else {
                 goBtnOk.GetComponent<UnityEngine.UI.Button>().onClick.AddListener(SetHideInfo);
             }
@@ -276,7 +278,7 @@ namespace VeldaTix {
 
         // Call this method when you open ScreenInfo
         public void SetShowInputOneButton(string text, string defaultText = "", UnityAction onClickListener = null, string okText = "OK") {
-            Debug.Log("SetShowInputOneButton, See TODO");
+            Debug.Log("SetShowInputOneButton");
             SetHideInfo();
             StartCoroutine(ShowInputOneButton(text, defaultText, onClickListener, okText));
         }
@@ -315,11 +317,14 @@ namespace VeldaTix {
 
             if (onClickYesListener != null) {
                 UnityEngine.UI.Button btn = goBtnYes.GetComponent<UnityEngine.UI.Button>();
+                btn.onClick.AddListener(SetHideInfo);
+                btn.onClick.AddListener(onClickYesListener);
             } else {
                 goBtnYes.GetComponent<UnityEngine.UI.Button>().onClick.AddListener(SetHideInfo);
             }
 
             if (onClickNoListener != null) {
+                goBtnNo.GetComponent<UnityEngine.UI.Button>().onClick.AddListener(SetHideInfo);
                 goBtnNo.GetComponent<UnityEngine.UI.Button>().onClick.AddListener(onClickNoListener);
             } else {
                 goBtnNo.GetComponent<UnityEngine.UI.Button>().onClick.AddListener(SetHideInfo);
@@ -328,7 +333,7 @@ namespace VeldaTix {
 
         // Call this method when you open ScreenInfo
         public void SetShowInputTwoButton(string text, string defaultText = "", UnityAction onClickYesListener = null, UnityAction onClickNoListener = null, string okText = "Yes", string cancelText = "No") {
-            Debug.Log("SetShowInputTwoButton, See TODO");
+            Debug.Log("SetShowInputTwoButton");
             SetHideInfo();
             StartCoroutine(ShowInputTwoButton(text, defaultText, onClickYesListener, onClickNoListener, okText, cancelText));
         }
