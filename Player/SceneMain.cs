@@ -1,4 +1,3 @@
-using System;
 using UnityEngine;
 using UnityEngine.EventSystems;
 using UnityEngine.UI;
@@ -11,7 +10,7 @@ using static Make;
 /// </summary>
 public static class SceneMain
 {
-	public static readonly Color MenuColor = C(0x0A3D62), Dark = C(0x212121), Back = C(0x000000, 0.6f);
+	public static readonly Color MenuColor = C(0x0A3D62), Dark = C(0x212121), Dim = C(0x000000, 0.6f);
 
 	public static void Build()
 	{
@@ -309,7 +308,7 @@ public static class SceneMain
 	/// <summary>Resources "ScreenInfo": ScreenInfoManager looks its children up by name.</summary>
 	static void ScreenInfoPrefab()
 	{
-		GameObject s = Img("ScreenInfo", null, Back, 1080, 1920).gameObject;
+		GameObject s = Img("ScreenInfo", null, Dim, 1080, 1920).gameObject;
 		s.AddComponent<ScreenInfoDialog>();
 		Raw("Texture", s, 600, 600, 0, 300);
 		Field("InputField", s, null, 800, 100, 0, 0);
@@ -340,7 +339,7 @@ public static class SceneMain
 	/// <summary>Resources "PrisaVio": the calendar; Calendar.Close destroys its parent, the root.</summary>
 	static void CalendarPrefab()
 	{
-		GameObject r = Img("PrisaVio", null, Back, 1080, 1920).gameObject;
+		GameObject r = Img("PrisaVio", null, Dim, 1080, 1920).gameObject;
 		r.AddComponent<EvviRel_Calendar>();
 		GameObject g = Img("Calendar", r, Color.white, 800, 1100).gameObject;
 		Calendar cal = g.AddComponent<Calendar>();
@@ -365,7 +364,7 @@ public static class SceneMain
 	/// <summary>Resources "TorreVio": the clock with its dial, pointer and twelve numbers.</summary>
 	static void ClockPrefab()
 	{
-		GameObject r = Img("TorreVio", null, Back, 1080, 1920).gameObject;
+		GameObject r = Img("TorreVio", null, Dim, 1080, 1920).gameObject;
 		EvviRel_Clock ck = r.AddComponent<EvviRel_Clock>();
 		Label("Title", r, "CLOCK_TITLE", 800, 80, 0, 750);
 		ck.textHour = TxtBtn("TextHour", r, ck, "SelectHour", "", 200, 150, -120, 600);

@@ -1,19 +1,6 @@
-using UnityEngine;
-using UnityEngine.UI;
-
-public class SubPanel_Versiculo : MonoBehaviour
+/// <summary>
+/// Shows its text as SubPanel_Material does.
+/// </summary>
+public class SubPanel_Versiculo : SubPanel_Material
 {
-    public Text textText;
-    public Image scrollbarHandle;
-    public ScrollRect scrollRect;
-
-    public void Set(string text)
-    {
-        // "|" in the localized text marks a line break.
-        text = text.Replace("|", "\n");
-        textText.text = text;
-        // The scrollbar handle takes the current material colour.
-        scrollbarHandle.color = GameManager.instance.currentColor;
-        scrollRect.verticalNormalizedPosition = 1;
-    }
 }
