@@ -74,7 +74,7 @@ namespace MCombobox
 				int index = i;
 				GameObject row = Instantiate(itemTemplate, Vector3.zero, Quaternion.identity);
 				row.transform.SetParent(list.transform);
-				row.GetComponentInChildren<Text>().text = items[i].Caption;
+				row.GetComponentInChildren<Text>(true).text = items[i].Caption;
 				row.GetComponent<Button>().onClick.AddListener(() => ClickItem(index));
 				rows.Add(row);
 			}

@@ -227,8 +227,9 @@ namespace UnityEngine
             {
                 foreach (var mb in behaviours.ToArray())
                     if (mb.live && !mb.started && !mb.destroyed) { mb.started = true; Call(mb, "Start"); }
-                foreach (var mb in behaviours.ToArray())
-                    if (mb.live && mb.started && !mb.destroyed && FindMessage(mb.GetType(), "Update") is { } m) Call(mb, m);
+                // Only behaviours live when the pass begins: one enabled during it waits for the next frame.
+                foreach (var mb in behaviours.Where(b => b.live && b.started).ToArray())
+                    if (mb.live && !mb.destroyed && FindMessage(mb.GetType(), "Update") is { } m) Call(mb, m);
                 foreach (var co in coroutines.ToArray())
                 {
                     if (co.done) continue;
