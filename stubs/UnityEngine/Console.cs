@@ -140,7 +140,7 @@ namespace UnityEngine
                     case Dropdown d: s += " [dropdown \"" + Esc(d.captionText != null ? d.captionText.text : "") + "\"]"; break;
                     case Button b: s += b.interactable ? " [button]" : " [button off]"; break;
                     case Image i when i.enabled: s += " " + Hex(i.color) + (i.sprite != null ? " " + i.sprite.name : ""); break;
-                    case RawImage r when r.enabled: s += " " + Hex(r.color) + (r.texture != null ? " " + r.texture.name : ""); break;
+                    case RawImage r when r.enabled: s += " " + Hex(r.color) + (r.texture != null && r.texture.name != "" ? " " + r.texture.name : ""); break;
                     case EventTrigger e when e.Has(EventTriggerType.Drag):
                         var p2 = g.tr.localPosition;
                         s += string.Format(Inv, " @({0:0.##},{1:0.##})", p2.x, p2.y);
