@@ -125,6 +125,14 @@ public static class SceneMain
 		return go;
 	}
 
+	/// <summary>A subpanel that shows one text, as SubPanel_Material and its subclasses do.</summary>
+	static GameObject TextSub<T>(GameObject p) where T : SubPanel_Material
+	{
+		T s = Sub(p, typeof(T).Name, out ScrollRect sr, out Text tt, out Text tx, out Image h, false).AddComponent<T>();
+		s.scrollRect = sr; s.textText = tx; s.scrollbarHandle = h;
+		return s.gameObject;
+	}
+
 	static GameObject PanelConteudo(GameObject canvas)
 	{
 		GameObject p = Panel("PanelConteudo", canvas);
@@ -139,15 +147,9 @@ public static class SceneMain
 		var s1 = Sub(p, "SubPanel_Tecnica_EstudoBiblico_Sugestao", out ScrollRect sr, out Text tt, out Text tx, out Image h, true).AddComponent<SubPanel_Tecnica_EstudoBiblico_Sugestao>();
 		s1.scrollRect = sr; s1.textTitle = tt; s1.textText = tx; s1.scrollbarHandle = h;
 		c.subpanel_Tecnica_EstudoBiblico_Sugestao = s1.gameObject;
-		var s2 = Sub(p, "SubPanel_Versiculo", out sr, out tt, out tx, out h, false).AddComponent<SubPanel_Versiculo>();
-		s2.scrollRect = sr; s2.textText = tx; s2.scrollbarHandle = h;
-		c.subpanel_versiculo = s2.gameObject;
-		var s3 = Sub(p, "SubPanel_TextoSemTitulo", out sr, out tt, out tx, out h, false).AddComponent<SubPanel_TextoSemTitulo>();
-		s3.scrollRect = sr; s3.textText = tx; s3.scrollbarHandle = h;
-		c.subpanel_TextoSemTitulo = s3.gameObject;
-		var s4 = Sub(p, "SubPanel_Material", out sr, out tt, out tx, out h, false).AddComponent<SubPanel_Material>();
-		s4.scrollRect = sr; s4.textText = tx; s4.scrollbarHandle = h;
-		c.subpanel_material = s4.gameObject;
+		c.subpanel_versiculo = TextSub<SubPanel_Versiculo>(p);
+		c.subpanel_TextoSemTitulo = TextSub<SubPanel_TextoSemTitulo>(p);
+		c.subpanel_material = TextSub<SubPanel_Material>(p);
 
 		GameObject ex = Inactive(Obj("SubPanel_Exercise", p, 1080, 1300, 0, -200));
 		SubPanel_Exercise s5 = ex.AddComponent<SubPanel_Exercise>();
