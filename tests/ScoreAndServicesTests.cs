@@ -437,7 +437,7 @@ public class ScoreAndServicesTests
         return set;
     }
 
-    /// <summary>Fails: ComboBox.Refresh throws on a closed list (see /work/notes/test-findings.md).</summary>
+    /// <summary>SetComboBox shows its title, picks a row from the list, takes a new list and filters what is typed.</summary>
     [Fact]
     public void SetComboBoxShowsTheTitlePicksRowsAndFiltersTyping()
     {
