@@ -39,6 +39,9 @@ public class EvviRel_Clock : MonoBehaviour {
 		selectedMinut = date.Minute;
 
 		selectedMinut = RoundMinut(selectedMinut);
+		// The quarter after 45 is 0 of the next hour.
+		if (selectedMinut == 0)
+			selectedHour = (selectedHour + 1) % 24;
 
 		// Hour 12 counts as AM here; only 13 and later select PM.
 		if (selectedHour > 12) 
@@ -63,11 +66,12 @@ public class EvviRel_Clock : MonoBehaviour {
 		else
 			textMinut.text = selectedMinut.ToString();
 
-		// 30 degrees per hour mark, e.g. 15 gives 450, the same position as 3.
-		angleHour = date.Hour * 30;
+		// 30 degrees per hour mark, stored negative as SetPointer does, e.g. 15 gives -450, the
+		// same position as 3.
+		angleHour = -selectedHour * 30;
 		angleMinute = (selectedMinut) * 6;
 
-		pointer.transform.rotation = Quaternion.AngleAxis(-angleHour, Vector3.forward);
+		pointer.transform.rotation = Quaternion.AngleAxis(angleHour, Vector3.forward);
 
 		this.action = action;
 

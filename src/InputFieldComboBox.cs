@@ -15,7 +15,7 @@ public class InputFieldComboBox : MonoBehaviour
     GameObject btnClose;
     Action<string> action;
     RectTransform abaListRectTransform;
-    float height;
+    float height, listHeight;
     string noItemsText, hintText;
     static Action<GameObject> ap;
 
@@ -25,6 +25,7 @@ public class InputFieldComboBox : MonoBehaviour
         // This object's own height is used as one row's height when sizing the list.
         height = gameObject.GetComponent<RectTransform>().rect.height;
         abaListRectTransform = abaList.GetComponent<RectTransform>();
+        listHeight = abaListRectTransform.sizeDelta.y;
         abaList.SetActive(false);
 	}
 
@@ -80,10 +81,13 @@ public class InputFieldComboBox : MonoBehaviour
 				CreateBtnClose ();
 			}
 
-			// Fewer than four matches shrink the list to fit, e.g. 3 rows of 40 give 120.
+			// Fewer than four matches shrink the list to fit, e.g. 3 rows of 40 give 120; more
+			// give it back its full height.
 			if (tempList.Count < 4) {
 				float newHeight = height * tempList.Count;
 				abaListRectTransform.sizeDelta = new Vector2 (abaListRectTransform.sizeDelta.x, newHeight);
+			} else {
+				abaListRectTransform.sizeDelta = new Vector2 (abaListRectTransform.sizeDelta.x, listHeight);
 			}
 
 			for (int i = 0; i < tempList.Count; i++) {

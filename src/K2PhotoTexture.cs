@@ -41,7 +41,9 @@ public class K2PhotoTexture : MonoBehaviour
         // The size comes from the camera feed while it is still playing, before Stop below.
         Texture2D photo = new Texture2D(webCamTexture.width, webCamTexture.height);
         photo.SetPixels(webCamTexture.GetPixels());
-        photo = RotateImage(photo, -90);
+        Texture2D rotated = RotateImage(photo, -90);
+        Destroy(photo);
+        photo = rotated;
         photo.Apply();
         webCamTexture.Stop();
         // Set must have been called before ClickOk, because invoking a null action throws.

@@ -140,6 +140,7 @@ public class K2Share : MonoBehaviour
 		Texture2D screenTexture = GetImageToShare();
 
 		byte[] dataToSave = screenTexture.EncodeToPNG();
+		Destroy(screenTexture);
 		
 		// The Application.persistentDataPath is unique to the game and the current user.
 		string destination = Path.Combine(Application.persistentDataPath, DateTime.Now.ToString("yyyy-MM-dd-HHmmss") + ".png");
@@ -164,8 +165,7 @@ public class K2Share : MonoBehaviour
 			//put extra to the Intent 
 			intentObject.Call<AndroidJavaObject>("putExtra", intentClass.GetStatic<string>("EXTRA_STREAM"), uriObject);
 			
-			// The file is a PNG, but the type sent is image/jpeg.
-			intentObject.Call<AndroidJavaObject>("setType", "image/jpeg");
+			intentObject.Call<AndroidJavaObject>("setType", "image/png");
 			
 			//object for UnityPlayer class to access current activity
 			AndroidJavaClass unity = new AndroidJavaClass("com.unity3d.player.UnityPlayer");

@@ -39,6 +39,8 @@ public class ListExercise : MonoBehaviour
 
     public void RefreshList()
     {
+		// A build still waiting on an image would go on adding its rows after the new ones.
+		StopAllCoroutines();
 		StartCoroutine(GenerateItems());
 	}
 
@@ -68,8 +70,9 @@ public class ListExercise : MonoBehaviour
                 localItem.transform.SetParent(grid.transform);
                 localItem.transform.localScale = Vector3.one;
                 localItem.transform.localPosition = Vector3.zero;
+                items.Add(localItem);
 
-                // The row is already in the grid while its texture loads.
+                // The row is already in the grid while its texture loads, and Clear removes it.
                 ResourceRequest request = Resources.LoadAsync(listExerciseInfo[i].imagePath, typeof(Texture2D));
                 yield return request;
                 // imagePath must name a Texture2D under Resources, or t2d is null.
@@ -88,7 +91,6 @@ public class ListExercise : MonoBehaviour
                 float newh = neww * th / tw;
                 // The image height is reserved through bottom padding and truncated to int.
                 veg.padding.bottom = (int) newh;
-                items.Add(localItem);
             }
 
         }

@@ -27,7 +27,7 @@ public class Position : IEquatable<Position>
 
     public bool Equals(Position other)
     {
-        if(this.id.Equals(other.id))
+        if(this.v3.Equals(other.v3))
 		{
 			return true;
 		}
@@ -46,6 +46,6 @@ public class Position : IEquatable<Position>
 
 	public override int GetHashCode()
 	{
-		return id.GetHashCode();
+		return v3.GetHashCode();
 	}
 }

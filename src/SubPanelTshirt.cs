@@ -32,8 +32,7 @@ public class SubPanelTshirt : MonoBehaviour {
         itemGallery.transform.localPosition = Vector3.zero;
         items.Add(itemGallery);
 
-        WebCamTexture webCamTexture = new WebCamTexture();
-        if (webCamTexture != null)
+        if (WebCamTexture.devices.Length > 0)
         {
             GameObject itemCamera = (GameObject)GameObject.Instantiate(cameraBar, Vector3.zero, Quaternion.identity);
             itemCamera.transform.SetParent(grid.transform);

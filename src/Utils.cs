@@ -519,7 +519,7 @@ public class Utils{
     /// </summary>
     public static bool _colorEquals(Color a, Color b, float sensetivity)
     {
-        if (Mathf.Abs(a[1] - b[1]) < sensetivity && Mathf.Abs(a[2] - b[2]) < sensetivity && Mathf.Abs(a[3] - b[3]) < sensetivity)
+        if (Mathf.Abs(a[0] - b[0]) < sensetivity && Mathf.Abs(a[1] - b[1]) < sensetivity && Mathf.Abs(a[2] - b[2]) < sensetivity && Mathf.Abs(a[3] - b[3]) < sensetivity)
             return true;
         return false;
     }

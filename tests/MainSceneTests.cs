@@ -169,6 +169,20 @@ public class MainSceneTests
     }
 
     [Fact]
+    public void ExerciseListBuiltAgainWhileAnImageLoadsHoldsOneCopy()
+    {
+        OpenMaterial(0);
+        Ui.Click("TemaBar(Clone)", 1);
+        Ui.Click("AulaBar(Clone)");
+        ListExercise list = GameObject.Find("ListExercise").GetComponent<ListExercise>();
+        var exercises = GameManager.instance.listTemaInfo[1].listAulaInfo[0].listConteudoInfo[0].listExerciseInfo;
+        list.Set(exercises);
+        list.Set(exercises);
+        Engine.Run(0.5f);
+        Assert.Equal(3, list.grid.transform.childCount);
+    }
+
+    [Fact]
     public void AboutShowsVersionPrintsItsAddressesAndEscapeClosesItFirst()
     {
         Ui.Start();

@@ -113,6 +113,40 @@ public class RulesTests
     }
 
     [Fact]
+    public void StringsFilesTakeWindowsLineEndsBlankLinesAndEqualsInValues()
+    {
+        string original = Application.dataPath;
+        Application.dataPath = Path.Combine(Path.GetTempPath(), "strings-" + Guid.NewGuid());
+        Directory.CreateDirectory(Path.Combine(Application.dataPath, "Resources", "Strings"));
+        File.WriteAllText(Path.Combine(Application.dataPath, "Resources", "Strings", "teste.txt"), "A=um\r\n\r\nB=x=y\r\n");
+        try
+        {
+            VelbeVio.EvviRelLocale.Instance.Locale = "teste";
+            K2Locale.Instance.Locale = "teste";
+            foreach (var dic in new[] { VelbeVio.EvviRelLocale.Instance.Value, K2Locale.Instance.Value })
+                Assert.Equal(new Dictionary<string, string> { { "A", "um" }, { "B", "x=y" } }, dic);
+        }
+        finally
+        {
+            Directory.Delete(Application.dataPath, true);
+            Application.dataPath = original;
+            VelbeVio.EvviRelLocale.Instance.Locale = "portuguese";
+            K2Locale.Instance.Locale = "portuguese";
+        }
+    }
+
+    [Fact]
+    public void PositionsAndColoursCompareEveryCoordinate()
+    {
+        var a = new Position(Obj("{\"x\":1,\"y\":2}"));
+        Assert.Equal(new Position(Obj("{\"x\":1,\"y\":2}")), a);
+        Assert.Equal(new Position(Obj("{\"x\":1,\"y\":2}")).GetHashCode(), a.GetHashCode());
+        Assert.NotEqual(new Position(Obj("{\"x\":3,\"y\":2}")), a);
+        Assert.True(Utils._colorEquals(new Color(0.5f, 0.5f, 0.5f, 1), new Color(0.52f, 0.5f, 0.5f, 1), 0.05f));
+        Assert.False(Utils._colorEquals(new Color(1, 0, 0, 1), new Color(0, 0, 0, 1), 0.05f));
+    }
+
+    [Fact]
     public void LocaleFallsBackToPortugueseAndFillsParameters()
     {
         K2Locale.Instance.Locale = "klingon";

@@ -37,6 +37,9 @@ public class ScoreAndServicesTests
 
     static string Label(DateTime d) => d.Day + " / " + d.Month + " / " + d.Year;
 
+    /// <summary>The hour the clock opens on: from 45 minutes on, the next quarter is in the next hour.</summary>
+    static int StartHour(DateTime now) => now.Minute < 45 ? now.Hour : (now.Hour + 1) % 24;
+
     static K2Share Share() => GameObject.Find("K2Share").GetComponent<K2Share>();
 
     static bool Shown(string name) => Ui.Show().Any(l => l.Trim().Split(' ')[1] == name);
@@ -120,11 +123,17 @@ public class ScoreAndServicesTests
     {
         OpenShare();
         DateTime now = DateTime.Now;
-        bool pm = now.Hour > 12;
+        int hour = StartHour(now);
+        bool pm = hour > 12;
         int quarter = now.Minute < 15 ? 15 : now.Minute < 30 ? 30 : now.Minute < 45 ? 45 : 0;
         Ui.Click("TextTime");
-        Assert.Equal(now.Hour.ToString(), Ui.Text("TextHour"));
+        Assert.Equal(hour.ToString(), Ui.Text("TextHour"));
         Assert.Equal(quarter.ToString("00"), Ui.Text("TextMinut"));
+        // Back from the minutes, the pointer still points at the opening hour.
+        Ui.Click("TextMinut");
+        Ui.Click("TextHour");
+        float z = GameObject.Find("Canvas/TorreVio/Dial/Pointer").transform.localEulerAngles.z;
+        Assert.Equal(hour % 12, (int)Math.Round((360 - z) / 30) % 12);
 
         // The pointer turns about (540, 960); eleven o'clock is 30 degrees left of up.
         Ui.Do("drag", "Pointer", "490 1046.6");
@@ -160,7 +169,7 @@ public class ScoreAndServicesTests
         var picture = new Texture2D(1, 1);
         Assert.True(picture.LoadImage(File.ReadAllBytes(png)));
         Assert.Equal((540, 540), (picture.width, picture.height));
-        Assert.Contains("startActivity action=android.intent.action.SEND type=image/jpeg stream=file://" + png, Ui.Printed());
+        Assert.Contains("startActivity action=android.intent.action.SEND type=image/png stream=file://" + png, Ui.Printed());
         Assert.False(Shown("K2Share"));
         Directory.Delete(Application.persistentDataPath, true);
     }
@@ -232,7 +241,7 @@ public class ScoreAndServicesTests
     public void ClockSwitchesTwelveToZeroAndBack()
     {
         Ui.Start();
-        bool pm = DateTime.Now.Hour > 12;
+        bool pm = StartHour(DateTime.Now) > 12;
         int[] got = null;
         TorreVio.Clock.instance.Show(t => got = t);
         Ui.Do("drag", "Pointer", "540 1100");
@@ -301,7 +310,11 @@ public class ScoreAndServicesTests
         Assert.Equal("InputField=Time LabelInfo=Novo time BtnYes=Criar BtnNo=Voltar", Dialog());
         Ui.Click("screenInfo/BtnYes");
         Assert.Null(Dialog());
-        Assert.Equal(new[] { "ok", "no", "input", "yes2" }, calls);
+        info.SetShowInputTwoButton("Novo time", "Time", null, () => calls.Add("no2"));
+        Engine.Frame();
+        Ui.Click("screenInfo/BtnNo");
+        Assert.Null(Dialog());
+        Assert.Equal(new[] { "ok", "no", "input", "yes2", "no2" }, calls);
     }
 
     [Fact]
@@ -342,6 +355,13 @@ public class ScoreAndServicesTests
         Assert.Equal(new[] { "Dois" }, Notices());
         Engine.Run(1f);
         Assert.Empty(Notices());
+
+        // A notice that goes with its scene does not hold up the next one.
+        GenericPush.PushGeneric.instance.Show("Tres", 0);
+        UnityEngine.Object.Destroy(GameObject.Find("Canvas/PushGeneric"));
+        Engine.Frame();
+        GenericPush.PushGeneric.instance.Show("Quatro", 1);
+        Assert.Equal(new[] { "Quatro" }, Notices());
     }
 
     [Fact]
@@ -401,10 +421,14 @@ public class ScoreAndServicesTests
     {
         Ui.Start("MainTest");
         InputFieldComboBox cb = Combo();
+        RectTransform listRect = cb.abaList.GetComponent<RectTransform>();
+        float full = listRect.sizeDelta.y;
         Ui.Type("InputField", "1123b");
         Assert.Equal(new[] { "1123baa", "1123bac" }, Rows(cb.grid));
+        Assert.Equal(120f, listRect.sizeDelta.y);
         Ui.Type("InputField", "11");
         Assert.Equal(new[] { "11", "1123aaa", "1123baa", "1123bac" }, Rows(cb.grid));
+        Assert.Equal(full, listRect.sizeDelta.y);
         Ui.Click("1123baa");
         Assert.False(cb.abaList.activeSelf);
         Assert.Equal("1123baa", cb.inputField.text);
@@ -488,7 +512,7 @@ public class ScoreAndServicesTests
         Engine.Frame();
         string png = Assert.Single(Directory.GetFiles(Application.persistentDataPath, "*.png"));
         Assert.Equal((32, 16), (Utils.LoadTextureFromFile(png).width, Utils.LoadTextureFromFile(png).height));
-        Assert.Contains("startActivity action=android.intent.action.SEND type=image/jpeg stream=file://" + png, Ui.Printed());
+        Assert.Contains("startActivity action=android.intent.action.SEND type=image/png stream=file://" + png, Ui.Printed());
         Assert.True(gui.enabled);
         Directory.Delete(Application.persistentDataPath, true);
     }

@@ -32,9 +32,12 @@ namespace GenericPush {
             push.texture2D = texture2D;
             listPush.Add(push);
 
-            // A count of 1 means nothing was showing. Otherwise the notice waits for EndShow.
+            // A count of 1 means nothing was showing. Otherwise the notice waits for EndShow, unless
+            // the one on screen was destroyed with its scene and never called it.
             if(listPush.Count == 1){
                 CheckNewPush();
+            } else if(!goScreenPush){
+                EndShow();
             }
         }
     

@@ -115,7 +115,7 @@ namespace VelbeVio
 				// A missing asset makes the cast yield null, so txt.text throws and control falls
 				// to the default locale.
 				TextAsset txt = Resources.Load (Utils.GetDefaultDir() + Locale) as TextAsset;
-				arr = txt.text.Split ('\n');
+				arr = txt.text.Split (new char[] { '\r', '\n' }, StringSplitOptions.RemoveEmptyEntries);
 				
 				if (IsLogEnabled) {
 					Debug.Log ("Dictionary " + this.Locale + " Loaded");
@@ -128,7 +128,7 @@ namespace VelbeVio
 
 				try {
 					TextAsset txt = Resources.Load (Utils.GetDefaultDir() + DefaultLocale) as TextAsset;
-					arr = txt.text.Split ('\n');
+					arr = txt.text.Split (new char[] { '\r', '\n' }, StringSplitOptions.RemoveEmptyEntries);
 					
 					if (IsLogEnabled) {
 						Debug.Log ("Dictionary " + this.DefaultLocale + " Loaded");
@@ -150,9 +150,9 @@ namespace VelbeVio
 					Debug.Log (str);
 				}
 
-				// Only the first two parts are used, so text after a second '=' is dropped; a line
-				// with no '=' throws, as does a repeated key in Add.
-				string[] values = str.Split ('=');
+				// The value is all after the first '='; a line with no '=' throws, as does a
+				// repeated key in Add.
+				string[] values = str.Split (new char[] { '=' }, 2);
 
 				dic.Add (values [0], values [1].Replace ("\\n", "\n"));
 			}

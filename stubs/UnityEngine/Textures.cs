@@ -122,11 +122,15 @@ namespace UnityEngine
         internal Color32 Pixel(int x, int y) => new Color32((byte)(x * 255 / Math.Max(1, w - 1)), (byte)(y * 255 / Math.Max(1, h - 1)), 128, 255);
     }
 
+    public struct WebCamDevice { }
+
     /// <summary>Stands in for the camera: a 64x48 frame with a deterministic gradient.</summary>
     public class WebCamTexture : Texture
     {
         bool playing;
         public WebCamTexture() { w = 64; h = 48; name = "WebCamTexture"; }
+        /// <summary>The one stand-in camera.</summary>
+        public static WebCamDevice[] devices => new WebCamDevice[1];
         public bool isPlaying => playing;
         public void Play() => playing = true;
         public void Stop() => playing = false;

@@ -102,7 +102,7 @@ namespace GalneRix.Core
                 TextAsset textAsset = Resources.Load(Utils.GetDefaultDir() + Locale) as TextAsset;
                 // A missing file gives a null asset, and reading its text throws, which moves on
                 // to the default language.
-                lines = textAsset.text.Split("\n"[0]);
+                lines = textAsset.text.Split(new char[] { '\r', '\n' }, StringSplitOptions.RemoveEmptyEntries);
                 if (IsLogEnabled) Debug.Log("Dictionary " + Locale + " Loaded");
             }
             catch (Exception)
@@ -112,7 +112,7 @@ namespace GalneRix.Core
                 try
                 {
                     TextAsset textAsset = Resources.Load(Utils.GetDefaultDir() + DefaultLocale) as TextAsset;
-                    lines = textAsset.text.Split("\n"[0]);
+                    lines = textAsset.text.Split(new char[] { '\r', '\n' }, StringSplitOptions.RemoveEmptyEntries);
                     if (IsLogEnabled) Debug.Log("Dictionary " + DefaultLocale + " Loaded");
                 }
                 catch (Exception)
@@ -127,9 +127,9 @@ namespace GalneRix.Core
             foreach (string l in lines)
             {
                 if (IsLogEnabled) Debug.Log(l);
-                // Only the text between the first and second "=" becomes the value; lines without
-                // "=" are skipped.
-                string[] v = l.Split('=');
+                // All the text after the first "=" becomes the value; lines without "=" are
+                // skipped.
+                string[] v = l.Split(new char[] { '=' }, 2);
 
                 if (v.Length < 2)
                     continue;

@@ -17,6 +17,8 @@ namespace OblaRex.Android
             AndroidJavaObject cAct = unity.GetStatic<AndroidJavaObject>("currentActivity");
             
 			this.pushSender = new AndroidJavaObject(Utils.AndroidClassName, cAct, new PushListener(listener));
+			cAct.Dispose();
+			unity.Dispose();
 			this.pushSender.Call("setLogEnabled", true);
 			
 			// Restores the last saved enabled state so the native side matches the preference at

@@ -29,32 +29,33 @@ namespace OblaRex.Core
 				client.Terminate("owner");
 		}
 		
-		/// <summary>
-		/// The send, enable and app methods do not check client for null, unlike Initialize and
-		/// Terminate.
-		/// </summary>
 		public void SendPushMessage(string message, string userId)
 		{
 			// Uses the default receive action when none is given.
-			client.SendPushMessage(message, "owner", userId, "br.com.evvirel.agility.RECEIVE");
+			if(client != null)
+				client.SendPushMessage(message, "owner", userId, "br.com.evvirel.agility.RECEIVE");
 		}
 		public void SendPushMessage(string message, string userId, String data)
 		{
-			client.SendPushMessage(message, "owner", userId, "br.com.evvirel.agility.RECEIVE", data);
+			if(client != null)
+				client.SendPushMessage(message, "owner", userId, "br.com.evvirel.agility.RECEIVE", data);
 		}
 		public void SendPushMessage(string message, string userId, String data, string action)
 		{
-			client.SendPushMessage(message, "owner", userId, action, data);
+			if(client != null)
+				client.SendPushMessage(message, "owner", userId, action, data);
 		}
 		
 		public void SetPushEnabled(bool isPushEnabled)
 		{
-			client.SetPushEnabled(isPushEnabled);
+			if(client != null)
+				client.SetPushEnabled(isPushEnabled);
 		}
                 
                 public void SetAppEnabled()
                 {
-                    client.SetAppEnabled();
+                    if(client != null)
+                        client.SetAppEnabled();
                 }
 		#endregion
 		

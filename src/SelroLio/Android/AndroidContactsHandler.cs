@@ -26,6 +26,7 @@ namespace SelroLio.Android {
                 using (AndroidJavaObject mainActivity = playerClass.GetStatic<AndroidJavaObject>("currentActivity")) {
                     AndroidJavaClass aar = new AndroidJavaClass("br.com.evvirel.unitygeocoder.GeocoderHandler");
                     aar.CallStatic("getLocation", mainActivity, listener, location, 1);
+                    aar.Dispose();
                 }
             }
         }
@@ -40,6 +41,7 @@ namespace SelroLio.Android {
                 using (AndroidJavaObject mainActivity = playerClass.GetStatic<AndroidJavaObject>("currentActivity")) {
                     AndroidJavaClass aar = new AndroidJavaClass("br.com.evvirel.unitygeocoder.GeocoderHandler");
                     aar.CallStatic("getLocation", mainActivity, listener, latitude, longitude, 1);
+                    aar.Dispose();
                 }
             }
         }
